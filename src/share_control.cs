@@ -57,5 +57,5 @@ public class share_control : MonoBehaviour {
 		}
 	}
 
-	static string TestServer = "http://203.0.113.10:8080/samplestudio/sample/cross";
+	static string TestServer = Environment.GetEnvironmentVariable("SHARE_SERVER") ?? "http://203.0.113.10:8080/samplestudio/sample/cross";
 }
