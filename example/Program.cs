@@ -16,7 +16,6 @@ public static class Scenes {
 
 	/// <summary>Builds scene n, objects inactive, wires them, then activates them as a scene load does.</summary>
 	public static void Load(int n) {
-		SceneManager.loader = Load;
 		to_activate.Clear();
 		if(n == 1) {
 			Build_play();
@@ -150,7 +149,8 @@ public static class Scenes {
 public static class Program {
 	public static void Main(string[] args) {
 		Scenes.Serve();
-		Scenes.Load(args.Length > 0 ? int.Parse(args[0]) : 0);
+		SceneManager.loader = Scenes.Load;
+		SceneManager.LoadScene(args.Length > 0 ? int.Parse(args[0]) : 0);
 		UnityEngine.Time.Advance(0);
 		string line;
 		while((line = Console.ReadLine()) != null && line.Trim() != "quit") {
