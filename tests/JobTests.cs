@@ -212,10 +212,12 @@ public class JobTests {
 		Do("tap btn_battle_attack");
 		Assert.Equal("9/10", Get<Text>("hp_text_1").text);
 		Assert.Equal(0.05f, Get<Image>("bttale_punch_gage").fillAmount, 3);
+		singletone.Instance.effect_sound_onoff = 1;
+		Do("tap btn_battle_attack");
 		Assert.Equal(1, Count("sound sound_10"));
 		Do("wait 0.1");
-		Assert.True(Get<Image>("bttale_punch_gage").fillAmount < 0.05f);
-		for(int i = 0; i < 9; i++) Do("tap btn_battle_attack");
+		Assert.True(Get<Image>("bttale_punch_gage").fillAmount < 0.1f);
+		for(int i = 0; i < 8; i++) Do("tap btn_battle_attack");
 		Do("wait 0.1");
 		Assert.False(Shown("battle_ui"));
 		Assert.True(h.script._world.dia == 1 && Shown("effect6_0") || h.script._world.gold >= 50 && Shown("effect5_0"));
