@@ -107,7 +107,6 @@ namespace UnityEngine {
 		internal static List<Routine> routines = new List<Routine>();
 		internal static List<MonoBehaviour> starting = new List<MonoBehaviour>();
 		static double now;
-		public static float time { get { return (float)now; } }
 		public static float deltaTime { get { return 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30); } }
 		/// <summary>Called each frame after the scripts: tweens hang on it.</summary>
 		public static event Action frame;
