@@ -170,9 +170,6 @@ public static class Program {
 	public static void Command(string line) {
 		string[] words = line.Split(' ', 2);
 		string arg = words.Length > 1 ? words[1].Trim() : "";
-		GameObject target = GameObject.Find(arg);
-		GameObject player = UnityEngine.Object.FindObjectsOfType<GameObject>().FirstOrDefault(g => g.CompareTag("Player"));
-		Collider2D player_collider = player == null ? null : player.GetComponent<Collider2D>();
 		switch(words[0]) {
 			case "tap": Tap(arg); return;
 			case "exit": Exit(arg); return;
@@ -180,6 +177,9 @@ public static class Program {
 			case "wait": UnityEngine.Time.Advance(float.Parse(arg, CultureInfo.InvariantCulture)); return;
 			case "": return;
 		}
+		GameObject target = GameObject.Find(arg);
+		GameObject player = UnityEngine.Object.FindObjectsOfType<GameObject>().FirstOrDefault(g => g.CompareTag("Player"));
+		Collider2D player_collider = player == null ? null : player.GetComponent<Collider2D>();
 		if(target == null && "press release touch leave".Split(' ').Contains(words[0])) {
 			Console.WriteLine("no active object named " + arg);
 		} else if(words[0] == "press") {
