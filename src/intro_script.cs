@@ -70,7 +70,7 @@ public class intro_script : MonoBehaviour {
 		
 		check_lang();
 		check_intro_sound();
-		btn_Language(1);
+		btn_Language(singletone.Instance.lang_num);
 	}
 	public void btn_game_start(){
 		

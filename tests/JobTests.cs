@@ -48,7 +48,7 @@ public class JobTests {
 		Assert.Equal(1, singletone.Instance.first_time);
 		Assert.Equal(0, Get<AudioSource>("sound_object").volume);
 		Assert.Equal(1, Get<AudioSource>("intro").volume);
-		Assert.Equal("btn_lang_1", Find<intro_script>().btn_lang[1].GetComponent<Image>().sprite.name);
+		Assert.Equal("btn_lang_1", Find<intro_script>().btn_lang[0].GetComponent<Image>().sprite.name);
 		Open(0, "Effect_sound_onoff", "1");
 		Assert.Equal(0, Get<AudioSource>("intro").volume);
 		Assert.Equal(1, Count("sound menu_1"));
@@ -63,8 +63,9 @@ public class JobTests {
 		Do("tap btn_pop_lang_unactive");
 		Assert.False(Shown("pop_lang_selet"));
 		Assert.Equal(1, Count("sound menu_2"));
-		// The choice is in the saved settings that a new start reads; its Start then calls btn_Language(1).
-		SecurityPlayerPrefs.path = SecurityPlayerPrefs.path;
+		// A new start reads the choice back and keeps it.
+		Open(0);
+		Assert.Equal("btn_lang_1", Find<intro_script>().btn_lang[2].GetComponent<Image>().sprite.name);
 		Assert.Equal("2", SecurityPlayerPrefs.GetString("lang_num", "0"));
 	}
 
