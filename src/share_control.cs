@@ -16,8 +16,7 @@ public class share_control : MonoBehaviour {
 	void Start() {
 		// The request runs on a background thread so the blocking network call does not stall the
 		// main thread; it only writes the static result field.
-		Thread hh = new Thread(Check);
-		hh.Start();
+		new Thread(Check).Start();
 		// The coroutine polls on the main thread, where SetActive may be called.
 		StartCoroutine (ShareOnOff ());
 	}
@@ -28,10 +27,9 @@ public class share_control : MonoBehaviour {
 			Debug.Log ("dev:wait");
 			yield return new WaitForSeconds (1);
 		}
-		// Concatenating with an empty string turns the value into a string; only the exact text
-		// "ON" shows the button.
-		string newsURL = string.Empty + result ["key1"];
-		if (newsURL == "ON") {
+		// Only the exact text "ON" shows the button.
+		string shareOnOff = result ["key1"];
+		if (shareOnOff == "ON") {
 			_androidGameProgressButton.SetActive(true);
 		} else {
 			_androidGameProgressButton.SetActive(false);
@@ -48,7 +46,7 @@ public class share_control : MonoBehaviour {
 		param.Add("language",language);
 		param.Add("channel","offical");
 		ResultResponse httpResponse = httpClient.OpenPostUrl(TestServer, null, param);
-		string responseText = httpResponse.GetContent("utf-8").ToString();
+		string responseText = httpResponse.GetContent("utf-8");
 		Dictionary<string, string> targetDic = httpClient.JsonToDict(responseText);
 		int resultCode = Int32.Parse(targetDic["resultCode"]);
 		if (resultCode == 0) {
