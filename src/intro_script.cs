@@ -81,7 +81,7 @@ public class intro_script : MonoBehaviour {
 		// loads directly.
 		if(singletone.Instance.first_time.Equals(0) && singletone.Instance.On_tutorial.Equals(0)){
 			StartCoroutine(IE_BTN_NextAnimStart());
-			btn_previous.gameObject.SetActive(false);
+			btn_previous.SetActive(false);
 		}else {
 			pop_loading.SetActive(true);
 			SceneManager.LoadScene(1);
@@ -92,7 +92,7 @@ public class intro_script : MonoBehaviour {
 		health.SetActive(false);
 		
 		StartCoroutine(IE_BTN_NextAnimStart());
-		btn_previous.gameObject.SetActive(false);
+		btn_previous.SetActive(false);
 	}
 	public void btn_Language(int a){
 		singletone.Instance.lang_num = a;
@@ -186,7 +186,7 @@ public class intro_script : MonoBehaviour {
 		story_cover.GetComponent<RectTransform>().DOAnchorPosY(-size.y-5, 0.3f);
 		
 		btn_next.transform.localScale = Vector3.zero;
-		btn_next.gameObject.SetActive(false);
+		btn_next.SetActive(false);
 		
 		yield return new WaitForSeconds(0.6f);
 		
@@ -197,7 +197,7 @@ public class intro_script : MonoBehaviour {
 		yield return new WaitForSeconds(0.7f);
 		
 		yield return new WaitForSeconds(1.0f);
-		btn_next.gameObject.SetActive(true);
+		btn_next.SetActive(true);
 		btn_next.transform.DOScale(1, 0.2f).SetEase(Ease.OutBack);
 	}
 	public IEnumerator IE_BTN_NextAnim(){
@@ -213,7 +213,7 @@ public class intro_script : MonoBehaviour {
 		
 		// The page switches only after 0.5 s in total, once the cover has moved away.
 		yield return new WaitForSeconds(0.2f);
-		btn_next.gameObject.SetActive(false);
+		btn_next.SetActive(false);
 		yield return new WaitForSeconds(0.3f);
 		
 		intro_num++;
@@ -224,7 +224,7 @@ public class intro_script : MonoBehaviour {
 		
 		story_cover.GetComponent<RectTransform>().DOAnchorPosY(0, 0.3f);
 		yield return new WaitForSeconds(1.0f);
-		btn_next.gameObject.SetActive(true);
+		btn_next.SetActive(true);
 		btn_next.GetComponent<Button>().interactable = true;
 		btn_next.transform.DOScale(1, 0.2f).SetEase(Ease.OutBack);
 	}
