@@ -110,7 +110,7 @@ public class battle_script : MonoBehaviour {
 	}
 	private void check_battle_stats(){
 		h.script._battle.battle_hp_text[1].text = enermy_hp_now + "/" + h.script._all_stats.enermy_arr[enermy_num].hp.ToString();
-		bttale_hp_bar[1].fillAmount = (float)enermy_hp_now/(float)h.script._all_stats.enermy_arr[enermy_num].hp;
+		bttale_hp_bar[1].fillAmount = (float)enermy_hp_now/h.script._all_stats.enermy_arr[enermy_num].hp;
 		
 		
 		h.script._world.check_PlayerhelthData();

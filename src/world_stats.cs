@@ -54,7 +54,7 @@ public class world_stats : MonoBehaviour {
 	/// </summary>
 	public void check_PlayerhelthData(){
 		h.script._battle.battle_hp_text[0].text = hp + "/" + max_hp.ToString();
-		h.script._battle.bttale_hp_bar[0].fillAmount = (float)hp/(float)max_hp;
+		h.script._battle.bttale_hp_bar[0].fillAmount = (float)hp/max_hp;
 	}
 	public void cookie_result_event(){
 		int result = Random.Range(0, h.script._all_stats.cookie_price_arr.Length);
