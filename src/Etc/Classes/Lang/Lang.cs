@@ -17,12 +17,12 @@ namespace Etc.Classes.Lang {
         public void setLanguage(string file_name, string language)
         {
             // file_name is a Resources path given without the file extension.
-            TextAsset newstext = Resources.Load<TextAsset>(file_name);
+            TextAsset lang_text = Resources.Load<TextAsset>(file_name);
 
             XmlDocument doc = new XmlDocument();
             // With no resolver, external DTDs and entities are not fetched.
             doc.XmlResolver = null;
-            doc.LoadXml(newstext.text);
+            doc.LoadXml(lang_text.text);
 
             Strings = new System.Collections.Hashtable();
 
