@@ -1,5 +1,5 @@
-// One test a job of shared/JOBS.md, on the scenes that the start builds and through its commands, then the
-// rules those jobs rest on.
+// One test a job of the game, on the scenes that the start builds and through its commands, then the rules
+// those jobs rest on.
 using System;
 using System.IO;
 using System.Linq;
