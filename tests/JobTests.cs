@@ -63,7 +63,8 @@ public class JobTests {
 		Do("tap btn_pop_lang_unactive");
 		Assert.False(Shown("pop_lang_selet"));
 		Assert.Equal(1, Count("sound menu_2"));
-		// A new start reads the choice back and keeps it.
+		// A new start reads the choice back from the settings file and keeps it.
+		SecurityPlayerPrefs.path = SecurityPlayerPrefs.path;
 		Open(0);
 		Assert.Equal("btn_lang_1", Find<intro_script>().btn_lang[2].GetComponent<Image>().sprite.name);
 		Assert.Equal("2", SecurityPlayerPrefs.GetString("lang_num", "0"));
